@@ -93,17 +93,17 @@ public class finish_backstk1 : MonoBehaviour {
 				// the swimmer stops.
 				anim.SetInteger("swim", 3);
 				Swimmer.GetComponent<swim_back>().move=false;
-				Swimmer.GetComponent<swim_frnt>().backmove=false;
+				Swimmer.GetComponent<swim_back>().backmove=false;
 			}
 		}
 		// An opponent reaching the trigger marks the race as lost for the player and removes that
 		// opponent.
-		if(col.gameObject.tag=="a1")
+		if(col.gameObject.tag=="ai1")
 		{
 			OpponentAhead=true;
 			Destroy(OpponentOne);
 		}
-		if(col.gameObject.tag=="a2")
+		if(col.gameObject.tag=="ai2")
 		{
 			OpponentAhead=true;
 			Destroy(OpponentTwo);
@@ -152,7 +152,7 @@ public class finish_backstk1 : MonoBehaviour {
 			if (GUI.Button (new Rect (Screen.width / 16, Screen.height / 1.28F, Screen.width / 4.5f, Screen.height / 6), "", tryagain)) {
 				pause.SetActive(true);
 				Time.timeScale = 1;
-				Application.LoadLevel (NextLevel);
+				Application.LoadLevel ("loading5");
 			}
 		}
 		if (EnergyLow) 
