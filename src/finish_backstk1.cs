@@ -19,8 +19,8 @@ public class finish_backstk1 : MonoBehaviour {
 	public GUIStyle next;
 	
 	/// <summary>
-	/// Static, so every instance shares it and its value survives scene loads. Nothing here sets it
-	/// true, so the Player branch of OnTriggerEnter stays closed until other code does.
+	/// Static, so dive1 can set it at the turn. Start clears it, so a replayed race needs the turn
+	/// again before the Player branch of OnTriggerEnter opens.
 	/// </summary>
 	public static bool FrontstrokeActive=false;
 	public bool wins;
@@ -38,6 +38,7 @@ public class finish_backstk1 : MonoBehaviour {
 	void Start()
 	{
 		anim=Swimmer.GetComponent<Animator>();
+		FrontstrokeActive=false;
 		wins=false;
 		loses=false;
 		OpponentAhead=false;
@@ -49,7 +50,7 @@ public class finish_backstk1 : MonoBehaviour {
 	/// </summary>
 	IEnumerator ps()
 	{
-		yield return new WaitForSeconds(4f);
+		yield return new WaitForSecondsRealtime(4f);
 		if (!FB.IsLoggedIn) {
 			menuobj.GetComponent<share>().FBLogin();
 		} else {

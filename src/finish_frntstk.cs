@@ -33,6 +33,7 @@ public class finish_frntstk : MonoBehaviour {
 	void Start()
 	{
 		anim=Swimmer.GetComponent<Animator>();
+		FrontstrokeActive=false;
 		wins=false;
 		loses=false;
 		OpponentAhead=false;
@@ -41,7 +42,7 @@ public class finish_frntstk : MonoBehaviour {
 	}
 	IEnumerator ps()
 	{
-		yield return new WaitForSeconds(4f);
+		yield return new WaitForSecondsRealtime(4f);
 		if (!FB.IsLoggedIn) {
 			menuobj.GetComponent<share>().FBLogin();
 		} else {

@@ -34,6 +34,7 @@ public class finish_frntstk1 : MonoBehaviour {
 	{
 		Time.timeScale=1;
 		anim=Swimmer.GetComponent<Animator>();
+		FrontstrokeActive=false;
 		wins=false;
 		loses=false;
 		OpponentAhead=false;

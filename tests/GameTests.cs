@@ -12,7 +12,6 @@ public class GameTests
 	public GameTests()
 	{
 		Engine.Reset();
-		finish_backstk1.FrontstrokeActive = finish_frntstk.FrontstrokeActive = finish_frntstk1.FrontstrokeActive = false;
 	}
 
 	static GameObject Swimmer<T>(string tag) where T : Component, new()
@@ -154,6 +153,13 @@ public class GameTests
 		Assert.True(finish.wins);
 		Assert.False(player.GetComponent<swim_back>().backmove);
 		Assert.Equal(3, player.GetComponent<Animator>().GetInteger("swim"));
+		Engine.Frame();
+		Engine.Click("menu");
+		player = Swimmer<swim_back>("Player");
+		finish = Finish<finish_backstk1>(player);
+		Engine.Frame();
+		Touch(finish, player);
+		Assert.False(finish.wins, "the next race needs its own turn");
 	}
 
 	[Fact]
