@@ -23,10 +23,6 @@ public class dive1 : MonoBehaviour
 
 	public GameObject AiSecond;
 
-	public dive1()
-	{
-	}
-
 	private void Start()
 	{
 		// Only the player's Animator is cached; the AI animators are looked up at each use.
