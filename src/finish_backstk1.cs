@@ -48,7 +48,7 @@ public class finish_backstk1 : MonoBehaviour {
 	/// Waits 4 seconds of real time, then retries login or shares. The delay gives the first
 	/// FBLogin call from the button time to finish.
 	/// </summary>
-	IEnumerator ps()
+	IEnumerator RetryShare()
 	{
 		yield return new WaitForSecondsRealtime(4f);
 		if (!FB.IsLoggedIn) {
@@ -132,8 +132,8 @@ public class finish_backstk1 : MonoBehaviour {
 			if (GUI.Button (new Rect (Screen.width / 2.5F, Screen.height / 1.23F, Screen.width / 4f, Screen.height / 10), "",fshare)) {
 				if (!FB.IsLoggedIn) {
 					// On the first tap this calls FBLogin at once and again 4 seconds later
-					// through ps.
-					StartCoroutine (ps());
+					// through RetryShare.
+					StartCoroutine (RetryShare());
 					menuobj.GetComponent<share>().FBLogin();
 				} else {
 					menuobj.GetComponent<share>().Brag();

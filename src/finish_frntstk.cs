@@ -40,7 +40,7 @@ public class finish_frntstk : MonoBehaviour {
 		// Resets time in case an earlier end screen left it at 0.
 		Time.timeScale=1;
 	}
-	IEnumerator ps()
+	IEnumerator RetryShare()
 	{
 		yield return new WaitForSecondsRealtime(4f);
 		if (!FB.IsLoggedIn) {
@@ -119,8 +119,8 @@ public class finish_frntstk : MonoBehaviour {
 			}
 			if (GUI.Button (new Rect (Screen.width / 2.5F, Screen.height / 1.23F, Screen.width / 4f, Screen.height / 10), "",fshare)) {
 				if (!FB.IsLoggedIn) {
-					// When logged out, FBLogin runs now, and ps tries again after 4 seconds.
-					StartCoroutine (ps());
+					// When logged out, FBLogin runs now, and RetryShare tries again after 4 seconds.
+					StartCoroutine (RetryShare());
 					menuobj.GetComponent<share>().FBLogin();
 				} else {
 					menuobj.GetComponent<share>().Brag();

@@ -40,7 +40,7 @@ public class finish_frntstk1 : MonoBehaviour {
 		OpponentAhead=false;
 		Time.timeScale=1;
 	}
-	IEnumerator ps()
+	IEnumerator RetryShare()
 	{
 		yield return new WaitForSeconds(4f);
 		if (!FB.IsLoggedIn) {

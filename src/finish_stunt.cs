@@ -42,7 +42,7 @@ public class finish_stunt : MonoBehaviour {
 		// StuntOutcome is reset each scene start, so an earlier stunt result never carries over.
 		StuntOutcome=0;
 	}
-	IEnumerator ps()
+	IEnumerator RetryShare()
 	{
 		yield return new WaitForSeconds(4f);
 		if (!FB.IsLoggedIn) {
@@ -95,7 +95,7 @@ public class finish_stunt : MonoBehaviour {
 			}
 			if (GUI.Button (new Rect (Screen.width / 2.5F, Screen.height / 1.23F, Screen.width / 4f, Screen.height / 10), fshare,GUIStyle.none)) {
 				if (!FB.IsLoggedIn) {
-					StartCoroutine (ps());
+					StartCoroutine (RetryShare());
 					menuobj.GetComponent<share>().FBLogin();
 				} else {
 					menuobj.GetComponent<share>().Brag();
