@@ -9,8 +9,8 @@ public class dive : MonoBehaviour
 	{
 		if (col.gameObject.tag == "Player")
 		{
-			finish_frntstk.FrontstrokeActive = true;
-			finish_frntstk1.FrontstrokeActive = true;
+			finish_frntstk.TurnDone = true;
+			finish_frntstk1.TurnDone = true;
 			col.gameObject.GetComponent<swim_frnt>().move = false;
 			col.gameObject.GetComponent<swim_frnt>().backmove = true;
 		}

@@ -129,7 +129,7 @@ public class dive1 : MonoBehaviour
 	{
 		if (col.gameObject.tag == "Player")
 		{
-			finish_backstk1.FrontstrokeActive = true;
+			finish_backstk1.TurnDone = true;
 			anim.SetInteger("swim", 3);
 			Player.GetComponent<swim_back>().move = false;
 			StartCoroutine(BackstrokeRoutine());

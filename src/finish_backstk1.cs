@@ -22,7 +22,7 @@ public class finish_backstk1 : MonoBehaviour {
 	/// Static, so dive1 can set it at the turn. Start clears it, so a replayed race needs the turn
 	/// again before the Player branch of OnTriggerEnter opens.
 	/// </summary>
-	public static bool FrontstrokeActive=false;
+	public static bool TurnDone=false;
 	public bool wins;
 	public bool loses;
 	public bool OpponentAhead;
@@ -38,7 +38,7 @@ public class finish_backstk1 : MonoBehaviour {
 	void Start()
 	{
 		anim=Swimmer.GetComponent<Animator>();
-		FrontstrokeActive=false;
+		TurnDone=false;
 		wins=false;
 		loses=false;
 		OpponentAhead=false;
@@ -77,7 +77,7 @@ public class finish_backstk1 : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider col)
 	{
-		if(FrontstrokeActive)
+		if(TurnDone)
 		{
 			if(col.gameObject.tag=="Player")
 			{

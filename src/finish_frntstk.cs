@@ -17,7 +17,7 @@ public class finish_frntstk : MonoBehaviour {
 	public GUIStyle tryagain;
 	public GUIStyle mainmenu;
 	public GUIStyle next;
-	public static bool FrontstrokeActive=false;
+	public static bool TurnDone=false;
 	public bool wins;
 	public bool loses;
 	public bool OpponentAhead;
@@ -33,7 +33,7 @@ public class finish_frntstk : MonoBehaviour {
 	void Start()
 	{
 		anim=Swimmer.GetComponent<Animator>();
-		FrontstrokeActive=false;
+		TurnDone=false;
 		wins=false;
 		loses=false;
 		OpponentAhead=false;
@@ -66,7 +66,7 @@ public class finish_frntstk : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider col)
 	{
-		if(FrontstrokeActive)
+		if(TurnDone)
 		{
 			if(col.gameObject.tag=="Player")
 			{

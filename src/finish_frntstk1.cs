@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Finish variant with no opponents. Touching the trigger always counts as a win once
-/// FrontstrokeActive is set.
+/// TurnDone is set.
 /// </summary>
 public class finish_frntstk1 : MonoBehaviour {
 	
@@ -17,7 +17,7 @@ public class finish_frntstk1 : MonoBehaviour {
 	public GUIStyle tryagain;
 	public GUIStyle mainmenu;
 	public GUIStyle next;
-	public static bool FrontstrokeActive=false;
+	public static bool TurnDone=false;
 	public bool wins;
 	public bool loses;
 	public bool OpponentAhead;
@@ -34,7 +34,7 @@ public class finish_frntstk1 : MonoBehaviour {
 	{
 		Time.timeScale=1;
 		anim=Swimmer.GetComponent<Animator>();
-		FrontstrokeActive=false;
+		TurnDone=false;
 		wins=false;
 		loses=false;
 		OpponentAhead=false;
@@ -62,10 +62,9 @@ public class finish_frntstk1 : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider col)
 	{
-		if(FrontstrokeActive)
+		if(TurnDone)
 		{
-			// Time freezes on any collider entering while FrontstrokeActive is set, not only the
-			// player.
+			// Time freezes on any collider entering while TurnDone is set, not only the player.
 			Time.timeScale=0;
 			if(col.gameObject.tag=="Player")
 			{

@@ -122,7 +122,7 @@ public class GameTests
 		Engine.Frame();
 		Touch(wall, player);
 		Touch(wall, ai);
-		Assert.True(finish_backstk1.FrontstrokeActive);
+		Assert.True(finish_backstk1.TurnDone);
 		Assert.False(player.GetComponent<swim_back>().move);
 		Assert.False(ai.GetComponent<AiAnimation_back>().move);
 		Engine.Frames(0.9f);
